@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Globals;
-using PELTARIA;
 using UsbProgrammer;
 using Xunit;
 
