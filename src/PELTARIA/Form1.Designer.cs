@@ -45,6 +45,7 @@ namespace PELTARIA
             catch
             {
                 Dispose();
+                throw;
             }
         }
 
