@@ -89,10 +89,7 @@ namespace PELTARIA
             // Connect_btn
             // 
             Connect_btn.FlatStyle = FlatStyle.Popup;
-            Connect_btn.ForeColor = Color.FromArgb(
-                ((int) (((byte) (28)))),
-                ((int) (((byte) (99)))),
-                ((int) (((byte) (207)))));
+            Connect_btn.ForeColor = Color.FromArgb(28, 99, 207);
             Connect_btn.Image = ((Image) (resources.GetObject("Connect_btn.Image")));
             Connect_btn.Location = new Point(54, 46);
             Connect_btn.Name = "Connect_btn";
@@ -104,10 +101,7 @@ namespace PELTARIA
             // 
             // Read_Device_btn
             // 
-            Read_Device_btn.BackColor = Color.FromArgb(
-                ((int) (((byte) (28)))),
-                ((int) (((byte) (99)))),
-                ((int) (((byte) (207)))));
+            Read_Device_btn.BackColor = Color.FromArgb(28, 99, 207);
             Read_Device_btn.BackgroundImage = ((Image) (resources.GetObject("Read_Device_btn.BackgroundImage")));
             Read_Device_btn.FlatStyle = FlatStyle.Popup;
             Read_Device_btn.ForeColor = Color.White;
@@ -121,10 +115,7 @@ namespace PELTARIA
             // 
             // Load_Firmware_btn
             // 
-            Load_Firmware_btn.BackColor = Color.FromArgb(
-                ((int) (((byte) (28)))),
-                ((int) (((byte) (99)))),
-                ((int) (((byte) (207)))));
+            Load_Firmware_btn.BackColor = Color.FromArgb(28, 99, 207);
             Load_Firmware_btn.BackgroundImage = ((Image) (resources.GetObject("Load_Firmware_btn.BackgroundImage")));
             Load_Firmware_btn.FlatStyle = FlatStyle.Popup;
             Load_Firmware_btn.ForeColor = Color.White;
@@ -141,7 +132,7 @@ namespace PELTARIA
             StateLabel.AutoSize = true;
             StateLabel.BackColor = Color.Transparent;
             StateLabel.FlatStyle = FlatStyle.Popup;
-            StateLabel.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));
+            StateLabel.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             StateLabel.ForeColor = Color.Red;
             StateLabel.ImageAlign = ContentAlignment.TopLeft;
             StateLabel.Location = new Point(51, 100);
@@ -155,7 +146,7 @@ namespace PELTARIA
             // 
             button1.BackgroundImage = ((Image) (resources.GetObject("button1.BackgroundImage")));
             button1.FlatStyle = FlatStyle.Popup;
-            button1.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
+            button1.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
             button1.ForeColor = Color.White;
             button1.Location = new Point(288, 283);
             button1.Name = "button1";
@@ -173,10 +164,7 @@ namespace PELTARIA
             // textBox1
             // 
             textBox1.AcceptsReturn = true;
-            textBox1.BackColor = Color.FromArgb(
-                ((int) (((byte) (205)))),
-                ((int) (((byte) (221)))),
-                ((int) (((byte) (245)))));
+            textBox1.BackColor = Color.FromArgb(205, 221, 245);
             textBox1.BorderStyle = BorderStyle.None;
             textBox1.Cursor = Cursors.Arrow;
             textBox1.ForeColor = Color.Black;
@@ -198,10 +186,7 @@ namespace PELTARIA
             // 
             // IxrifenLogo
             // 
-            IxrifenLogo.BackColor = Color.FromArgb(
-                ((int) (((byte) (205)))),
-                ((int) (((byte) (221)))),
-                ((int) (((byte) (245)))));
+            IxrifenLogo.BackColor = Color.FromArgb(205, 221, 245);
             IxrifenLogo.Image = ((Image) (resources.GetObject("IxrifenLogo.Image")));
             IxrifenLogo.Location = new Point(42, 68);
             IxrifenLogo.Name = "IxrifenLogo";
@@ -234,7 +219,7 @@ namespace PELTARIA
             groupBox1.Controls.Add(radioButton230V);
             groupBox1.Controls.Add(radioButtonROCOF);
             groupBox1.FlatStyle = FlatStyle.Flat;
-            groupBox1.Font = new Font("Arial", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte) (0)));
+            groupBox1.Font = new Font("Arial", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
             groupBox1.ForeColor = Color.Maroon;
             groupBox1.Location = new Point(12, 223);
             groupBox1.Name = "groupBox1";
@@ -298,10 +283,7 @@ namespace PELTARIA
             // 
             // panel1
             // 
-            panel1.BackColor = Color.FromArgb(
-                ((int) (((byte) (205)))),
-                ((int) (((byte) (221)))),
-                ((int) (((byte) (245)))));
+            panel1.BackColor = Color.FromArgb(205, 221, 245);
             panel1.Controls.Add(IxrifenLogo);
             panel1.Controls.Add(textBox1);
             panel1.Location = new Point(288, 23);
@@ -313,10 +295,7 @@ namespace PELTARIA
             // 
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
-            BackColor = Color.FromArgb(
-                ((int) (((byte) (28)))),
-                ((int) (((byte) (99)))),
-                ((int) (((byte) (207)))));
+            BackColor = Color.FromArgb(28, 99, 207);
             BackgroundImage = ((Image) (resources.GetObject("$this.BackgroundImage")));
             ClientSize = new Size(577, 372);
             Controls.Add(panel1);
