@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Globals;
 using PELTARIA.Update_Manager;
 using UsbProgrammer;
-using String = System.String;
 
 namespace PELTARIA
 {
